@@ -52,7 +52,7 @@ namespace GarleLia
 
                     pSearcher.QueryFilter.SamAccountName = userName;
 
-                    foreach (Principal p in pSearcher.FindAll())
+                    foreach (System.DirectoryServices.AccountManagement.Principal p in pSearcher.FindAll())
                     {
                         DirectoryEntry de = p.GetUnderlyingObject() as DirectoryEntry;
                         if (de != null)
@@ -94,7 +94,7 @@ namespace GarleLia
                     UserPrincipal adUser = new UserPrincipal(pContext);
                     PrincipalSearcher pSearcher = new PrincipalSearcher(adUser);
 
-                    foreach (Principal p in pSearcher.FindAll())
+                    foreach (System.DirectoryServices.AccountManagement.Principal p in pSearcher.FindAll())
                     {
                         DirectoryEntry de = p.GetUnderlyingObject() as DirectoryEntry;
                         if (de != null)

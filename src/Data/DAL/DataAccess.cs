@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using System.Linq;
 using GarleLia.Data.DAL;
 
@@ -202,7 +202,7 @@ namespace GarleLia.Data.DAL
         public List<Role> FindAll()
         {
             ObjectQuery<Role> roles = Context.Roles.Include("RoleRights.Right");
-            roles.MergeOption = System.Data.Objects.MergeOption.OverwriteChanges;
+            roles.MergeOption = System.Data.Entity.Core.Objects.MergeOption.OverwriteChanges;
             return roles.ToList<Role>();
         }
 

@@ -2,8 +2,8 @@
 
 namespace GarleLia.Data.DAL
 {
-    using System.Data.Objects;
-    using System.Data.EntityClient;
+    using System.Data.Entity.Core.Objects;
+    using System.Data.Entity.Core.EntityClient;
     
     /// <summary>
     /// No Metadata Documentation available.

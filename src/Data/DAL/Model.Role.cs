@@ -3,10 +3,10 @@
 namespace GarleLia.Data.DAL
 {
     using System;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Runtime.Serialization;
     using System.Xml.Serialization;
-    using System.Data.Metadata.Edm;
+    using System.Data.Entity.Core.Metadata.Edm;
     
     [EdmEntityTypeAttribute(NamespaceName="Talmevik.Sercurity", Name="Role")]
     [Serializable()]

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using Talmevik.Common.Utility;
 
 namespace GarleLia.Data.DAL
@@ -103,7 +103,7 @@ namespace GarleLia.Data.DAL
                 }
                 
 
-                if (usrlogin.EntityState == System.Data.EntityState.Detached)
+                if (usrlogin.EntityState == System.Data.Entity.EntityState.Detached)
                 {
                     Context.AddToUserLoginDurations(usrlogin);
                 }

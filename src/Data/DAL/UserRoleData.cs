@@ -41,7 +41,7 @@ namespace GarleLia.Data.DAL
                                      where u.User.userGUID == userID
                                      select u;
 
-            Context.Refresh(System.Data.Objects.RefreshMode.StoreWins, query);
+            Context.Refresh(System.Data.Entity.Core.Objects.RefreshMode.StoreWins, query);
 
             return query.ToList();
         }
@@ -53,7 +53,7 @@ namespace GarleLia.Data.DAL
                          where u.Role.roleGUID == roleID
                          select u;
 
-            Context.Refresh(System.Data.Objects.RefreshMode.StoreWins, query);
+            Context.Refresh(System.Data.Entity.Core.Objects.RefreshMode.StoreWins, query);
 
             return query.ToList();
         }
