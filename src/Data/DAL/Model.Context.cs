@@ -1,4 +1,14 @@
 #pragma warning disable 1591
+using System.Data.Entity.Core.Metadata.Edm;
+using System.Data.Entity.Core.Objects.DataClasses;
+
+[assembly: EdmSchemaAttribute()]
+[assembly: EdmRelationshipAttribute("Talmevik.Sercurity", "TSecurityRightTSecurityRoleRight", "TSecurityRight", RelationshipMultiplicity.One, typeof(GarleLia.Data.DAL.Right), "TSecurityRoleRight", RelationshipMultiplicity.Many, typeof(GarleLia.Data.DAL.RoleRight))]
+[assembly: EdmRelationshipAttribute("Talmevik.Sercurity", "TSecurityRoleTSecurityRoleRight", "TSecurityRole", RelationshipMultiplicity.One, typeof(GarleLia.Data.DAL.Role), "TSecurityRoleRight", RelationshipMultiplicity.Many, typeof(GarleLia.Data.DAL.RoleRight))]
+[assembly: EdmRelationshipAttribute("Talmevik.Sercurity", "TSecurityRightTSecurityUserRight", "TSecurityRight", RelationshipMultiplicity.One, typeof(GarleLia.Data.DAL.Right), "TSecurityUserRight", RelationshipMultiplicity.Many, typeof(GarleLia.Data.DAL.UserRight))]
+[assembly: EdmRelationshipAttribute("Talmevik.Sercurity", "TSecurityUserTSecurityUserRight", "TSecurityUser", RelationshipMultiplicity.One, typeof(GarleLia.Data.DAL.User), "TSecurityUserRight", RelationshipMultiplicity.Many, typeof(GarleLia.Data.DAL.UserRight))]
+[assembly: EdmRelationshipAttribute("Talmevik.Sercurity", "TSecurityRoleTSecurityUserRole", "TSecurityRole", RelationshipMultiplicity.One, typeof(GarleLia.Data.DAL.Role), "TSecurityUserRole", RelationshipMultiplicity.Many, typeof(GarleLia.Data.DAL.UserRole))]
+[assembly: EdmRelationshipAttribute("Talmevik.Sercurity", "TSecurityUserTSecurityUserRole", "TSecurityUser", RelationshipMultiplicity.One, typeof(GarleLia.Data.DAL.User), "TSecurityUserRole", RelationshipMultiplicity.Many, typeof(GarleLia.Data.DAL.UserRole))]
 
 namespace GarleLia.Data.DAL
 {
@@ -17,6 +27,7 @@ namespace GarleLia.Data.DAL
         /// </summary>
         public SercurityContext() : base("name=SercurityContext", "SercurityContext")
         {
+            this.ContextOptions.LazyLoadingEnabled = true;
         }
     
         /// <summary>
@@ -24,6 +35,7 @@ namespace GarleLia.Data.DAL
         /// </summary>
         public SercurityContext(string connectionString) : base(connectionString, "SercurityContext")
         {
+            this.ContextOptions.LazyLoadingEnabled = true;
         }
     
         /// <summary>
@@ -31,6 +43,7 @@ namespace GarleLia.Data.DAL
         /// </summary>
         public SercurityContext(EntityConnection connection) : base(connection, "SercurityContext")
         {
+            this.ContextOptions.LazyLoadingEnabled = true;
         }
 
         #endregion

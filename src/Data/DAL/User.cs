@@ -404,8 +404,8 @@ namespace GarleLia.Data.DAL
     /// <summary>
     /// Concatenates the names of linkable roles only, each followed by the delimiter. For roles A,
     /// X and B with only A and B linkable, the result is "A" + delimiter + "B" + delimiter. With no
-    /// linkable role the seed null is returned, not an empty string. Every UserRole needs its Role
-    /// loaded, or reading role.Role.Name throws. The setter discards input.
+    /// linkable role the seed null is returned, not an empty string. Each UserRole's Role is loaded
+    /// by the context's lazy loading when it is first read. The setter discards input.
     /// </summary>
     public string RoleNames
     {

@@ -87,7 +87,7 @@ namespace GarleLia.Data.DAL
     {
       get
       {
-        // Must be loaded before User.RoleNames is read, or the name lookup there throws on null.
+        // Loaded on first read by the context's lazy loading, so User.RoleNames can read the name.
         return ((IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<Role>("Talmevik.Sercurity.TSecurityRoleTSecurityUserRole", "TSecurityRole").Value;
       }
       set
