@@ -350,7 +350,7 @@ namespace GarleLia.Data.DAL
                 }
                 else
                 {
-                    rights.Remove(userRight.Right.Name);
+                    rights.RemoveAll(name => name == userRight.Right.Name);
                 }
             }
             return rights;
