@@ -2,9 +2,10 @@
  * package ships for linux-x64 alone. Built on other machines (linux-arm64 here) against the
  * system's libsqlite3: every symbol that the managed assembly imports and a plain SQLite function
  * stands behind is a one-instruction jump to that function; the *_interop and interop_* helpers are
- * written over SQLite's public API from their managed declarations. Helpers that reach into
- * SQLite's internals (cursors, collations, index info) and the virtual-table module ones are left
- * out: the library's paths never call them. */
+ * written over SQLite's public API from their managed declarations. Left out, as the library's
+ * paths never call them: the helpers that reach into SQLite's internals (cursors, collations,
+ * index info), the virtual-table module ones, and the functions libsqlite3 lacks (key, rekey,
+ * win32_*). */
 #include <string.h>
 #include <sqlite3.h>
 
