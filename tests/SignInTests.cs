@@ -121,7 +121,7 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void UpdateTrackingUserLoginRecordsALoginRow()
+        public void UpdateTrackingUserLoginRecordsALoginRowAndMovesItOnTheNextCall()
         {
             Assert.True(UserManager.UpdateTrackingUserLogin(UserManager.FindByPK(Store.Ann)));
 
@@ -132,8 +132,24 @@ namespace Security.Tests
             Assert.NotNull(login.StartTime);
             Assert.Equal(login.StartTime, login.LastNotifyTime);
             Assert.False(UserManager.UpdateTrackingUserLogin(null));
-            // The lookup of the other logins is T-SQL, which the stand-in store refuses; the code catches it.
-            Assert.Empty(UserManager.GetConcurrentUsers(Store.Ann.ToString()));
+
+            DateTime notified = login.LastNotifyTime.Value.AddMinutes(-1);
+            login.LastNotifyTime = notified;
+            UserManager.SaveChanges();
+            Assert.True(UserManager.UpdateTrackingUserLogin(UserManager.FindByPK(Store.Ann)));
+
+            login = GarleLia.Data.DAL.ContextManager.NewInstance.Context.UserLoginDurations.Single();
+            Assert.True(login.LastNotifyTime > notified);
+        }
+
+        [Fact]
+        public void GetConcurrentUsersListsTheOtherUsersLogins()
+        {
+            Guid bob = UserManager.Create("bob", "pw", "Bob Stone", "", 0, Guid.NewGuid());
+            Assert.True(UserManager.UpdateTrackingUserLogin(UserManager.FindByPK(Store.Ann)));
+            Assert.True(UserManager.UpdateTrackingUserLogin(UserManager.FindByPK(bob)));
+
+            Assert.Equal("bob", UserManager.GetConcurrentUsers(Store.Ann.ToString()).Single().MedUser);
         }
     }
 }
