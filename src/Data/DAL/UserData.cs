@@ -127,7 +127,7 @@ namespace GarleLia.Data.DAL
 
                 if (Context != null)
                 {
-                    result = Context.ExecuteStoreQuery<UserLoginDuration>(query, userID, System.Environment.MachineName, System.Environment.UserName).ToList();
+                    result = Context.ExecuteStoreQuery<UserLoginDuration>(query, "UserLoginDurations", MergeOption.AppendOnly, userID, System.Environment.MachineName, System.Environment.UserName).ToList();
                     if (result != null && result.Count > 0)
                     {
                         return result[0];
