@@ -83,23 +83,6 @@ namespace GarleLia
         /// <param name="newUserPwd"></param>
         public static void UpdatePassword(Guid userID, string oldUserPwd, string newUserPwd)
         {
-            //Update password with domain
-            User u = FindByUserName(Thread.CurrentPrincipal.Identity.Name);
-            if (u != null)
-            {
-                if (u.DomainUserGuid != null)
-                {
-                    using (PrincipalContext pc = new PrincipalContext(ContextType.Domain, Environment.UserDomainName))
-                    using (UserPrincipal p = UserPrincipal.FindByIdentity(pc, IdentityType.SamAccountName, Thread.CurrentPrincipal.Identity.Name))
-                    {
-                        if (p != null)
-                        {
-                            p.ChangePassword(oldUserPwd, newUserPwd);
-                        }
-                    }
-                }
-            }
-
             if (!Thread.CurrentPrincipal.Identity.IsAuthenticated)
                 throw new SecurityException("User must be authenticated in order to perform this action!");
 
@@ -108,6 +91,23 @@ namespace GarleLia
                 if (((Principal.CustomIdentity)Thread.CurrentPrincipal.Identity).UserID != userID && !Thread.CurrentPrincipal.IsInRole("Admin"))
 
                     throw new SecurityException("User must be in the Admin role to perform this action!");
+            }
+
+            //Update password with domain
+            User u = FindByPK(userID);
+            if (u != null)
+            {
+                if (u.DomainUserGuid != null)
+                {
+                    using (PrincipalContext pc = new PrincipalContext(ContextType.Domain, Environment.UserDomainName))
+                    using (UserPrincipal p = UserPrincipal.FindByIdentity(pc, IdentityType.SamAccountName, u.Name))
+                    {
+                        if (p != null)
+                        {
+                            p.ChangePassword(oldUserPwd, newUserPwd);
+                        }
+                    }
+                }
             }
 
             if (oldUserPwd.Length > 0)

@@ -99,13 +99,19 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void UpdatePasswordChangesTheOwnPasswordAndRefusesAWrongOldOne()
+        public void UpdatePasswordChangesTheOwnOrAsAdminAnothersAndRefusesAWrongOldOne()
         {
             Guid bob = UserManager.Create("bob", "bobs", "Bob", "", 0, Guid.Empty);
+            // An administrator who is a domain user changes bob's password: the domain account to
+            // change is bob's, who has none, not the administrator's.
+            UserManager.FindByPK(UserManager.Create("admin", "root", "Admin", "", 0, Guid.Empty)).DomainUserGuid = Guid.NewGuid();
+            UserManager.SaveChanges();
+            UserManager.UpdatePassword(bob, "bobs", "bobby");
+            Assert.True(SecurityManager.Authenticate("bob", "bobby"));
             Store.SignIn("ann");
 
             Assert.Throws<SecurityException>(() => UserManager.UpdatePassword(Store.Ann, "wrong", "better"));
-            Assert.Throws<SecurityException>(() => UserManager.UpdatePassword(bob, "bobs", "better"));
+            Assert.Throws<SecurityException>(() => UserManager.UpdatePassword(bob, "bobby", "better"));
             UserManager.UpdatePassword(Store.Ann, "secret", "better");
 
             Assert.False(SecurityManager.Authenticate("ann", "secret"));
