@@ -65,7 +65,7 @@ namespace GarleLia
         /// </summary>
         public List<string> GetAuthenticateRights(string typeName)
         {
-            return _rights.Where(r => r.Contains(typeName)).Select(r => r.Replace(typeName + "_", "")).ToList();
+            return _rights.Where(r => r.StartsWith(typeName + "_")).Select(r => r.Replace(typeName + "_", "")).ToList();
         }
 
         /// <summary>
