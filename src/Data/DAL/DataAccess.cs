@@ -173,7 +173,7 @@ namespace GarleLia.Data.DAL
             {
                 newRole = FindByPK(role.roleGUID);
             }
-            else
+            if (newRole == null)
             {
                 newRole = new Role();
                 Context.AddToRoles(newRole);
