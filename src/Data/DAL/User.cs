@@ -423,9 +423,10 @@ namespace GarleLia.Data.DAL
     {
        get
        {
-         // Reading this also rewrites Active to match DeleteDate. A read can therefore mark the
-         // entity modified when Active was out of step.
-         Active = !DeleteDate.HasValue;
+         // Reading this also sets Active to match DeleteDate where it was out of step. Such a read
+         // therefore marks the entity modified.
+         if (Active != !DeleteDate.HasValue)
+           Active = !DeleteDate.HasValue;
          return DeleteDate.HasValue;
        }
        set
