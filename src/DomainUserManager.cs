@@ -46,15 +46,16 @@ namespace GarleLia
                 try
                 {
                     string domain = Environment.UserDomainName;
-                    PrincipalContext pContext = new PrincipalContext(ContextType.Domain, domain);
-                    UserPrincipal adUser = new UserPrincipal(pContext);
-                    PrincipalSearcher pSearcher = new PrincipalSearcher(adUser);
+                    using PrincipalContext pContext = new PrincipalContext(ContextType.Domain, domain);
+                    using UserPrincipal adUser = new UserPrincipal(pContext);
+                    using PrincipalSearcher pSearcher = new PrincipalSearcher(adUser);
 
                     pSearcher.QueryFilter.SamAccountName = userName;
 
-                    foreach (System.DirectoryServices.AccountManagement.Principal p in pSearcher.FindAll())
+                    using PrincipalSearchResult<System.DirectoryServices.AccountManagement.Principal> found = pSearcher.FindAll();
+                    foreach (System.DirectoryServices.AccountManagement.Principal p in found)
                     {
-                        DirectoryEntry de = p.GetUnderlyingObject() as DirectoryEntry;
+                        using DirectoryEntry de = p.GetUnderlyingObject() as DirectoryEntry;
                         if (de != null)
                         {
                             try
@@ -90,13 +91,14 @@ namespace GarleLia
                 {
                     string domain = Environment.UserDomainName;
 
-                    PrincipalContext pContext = new PrincipalContext(ContextType.Domain, domain);
-                    UserPrincipal adUser = new UserPrincipal(pContext);
-                    PrincipalSearcher pSearcher = new PrincipalSearcher(adUser);
+                    using PrincipalContext pContext = new PrincipalContext(ContextType.Domain, domain);
+                    using UserPrincipal adUser = new UserPrincipal(pContext);
+                    using PrincipalSearcher pSearcher = new PrincipalSearcher(adUser);
 
-                    foreach (System.DirectoryServices.AccountManagement.Principal p in pSearcher.FindAll())
+                    using PrincipalSearchResult<System.DirectoryServices.AccountManagement.Principal> found = pSearcher.FindAll();
+                    foreach (System.DirectoryServices.AccountManagement.Principal p in found)
                     {
-                        DirectoryEntry de = p.GetUnderlyingObject() as DirectoryEntry;
+                        using DirectoryEntry de = p.GetUnderlyingObject() as DirectoryEntry;
                         if (de != null)
                         {
                             try
