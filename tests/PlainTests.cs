@@ -13,7 +13,7 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>
-    /// The jobs that need no database.
+    /// What the library does without a database.
     /// </summary>
     public class PlainTests
     {
